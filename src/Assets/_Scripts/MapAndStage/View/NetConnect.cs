@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class NetConnect : MonoBehaviour
+{
+    public Transform startPos;
+    public Transform endPos;
+    private void Awake()
+    {
+        if (Application.internetReachability == NetworkReachability.NotReachable && UIGameManager._instance.isBuy == 0)
+        {
+            ShowNotNet();
+        }
+        else
+        {
+            ShowRecommend();
+        }
+    }
+    public void ShowRecommend()
+    {
+        transform.SetParent(startPos, false);
+        gameObject.SetActive(false);
+    }
+
+    public void ShowNotNet()
+    {
+        transform.SetParent(endPos, false);
+        gameObject.SetActive(true);
+    }
+}
