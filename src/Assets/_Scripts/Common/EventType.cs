@@ -1,0 +1,6 @@
+/// <summary>
+/// 事件码
+/// </summary>
+public enum EventType
+{
+}
