@@ -10,9 +10,18 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        internal void Call(string methodName) =>
-            GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null)
-                ?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
+        // 和 Unity 一样: 脚本抛出的异常写进日志, 游戏继续
+        internal void Call(string methodName)
+        {
+            try
+            {
+                GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null)?.Invoke(this, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.Log(e.InnerException);
+            }
+        }
 
         public void Invoke(string methodName, float time) =>
             Engine.invokes.Add((Engine.time + time, this, methodName));
@@ -41,9 +50,8 @@ namespace UnityEngine
         internal string methodName;
         int nextFrame;
         double until;
-        AsyncOperation operation;
 
-        internal bool Ready => Engine.frame >= nextFrame && Engine.time >= until && (operation == null || operation.isDone);
+        internal bool Ready => Engine.frame >= nextFrame && Engine.time >= until;
 
         // 运行到下一个 yield, 记下要等什么
         internal void Step()
@@ -55,7 +63,6 @@ namespace UnityEngine
             }
             nextFrame = Engine.frame + 1;
             until = routine.Current is WaitForSeconds wait ? Engine.time + wait.seconds : 0;
-            operation = routine.Current as AsyncOperation;
         }
     }
 
@@ -69,10 +76,8 @@ namespace UnityEngine
         }
     }
 
-    public class AsyncOperation
-    {
-        public virtual bool isDone => true;
-    }
+    // 这里的异步操作都在开始时就已完成
+    public class AsyncOperation { }
 
     /// <summary>
     /// Unity 播放器的帧循环: 每帧固定时长, 不真的等待

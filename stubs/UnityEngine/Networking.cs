@@ -1,13 +1,12 @@
 // Stands in for Unity's UnityEngine.Networking.UnityWebRequest: reads the local file that the path names.
 using System.IO;
-using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
     public class UnityWebRequest
     {
         readonly string path;
-        public DownloadHandler downloadHandler { get; private set; }
+        public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
         UnityWebRequest(string path)
         {
@@ -16,35 +15,18 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri);
 
+        // 本地文件读完即完成, 协程下一帧继续
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            Task<string> read = File.ReadAllTextAsync(path);
-            downloadHandler = new DownloadHandler(read);
-            return new UnityWebRequestAsyncOperation(read);
+            downloadHandler.text = File.ReadAllText(path);
+            return new UnityWebRequestAsyncOperation();
         }
     }
 
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        readonly Task read;
-
-        internal UnityWebRequestAsyncOperation(Task read)
-        {
-            this.read = read;
-        }
-
-        public override bool isDone => read.IsCompleted;
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class DownloadHandler
     {
-        readonly Task<string> read;
-
-        internal DownloadHandler(Task<string> read)
-        {
-            this.read = read;
-        }
-
-        public string text => read.Result;
+        public string text { get; internal set; }
     }
 }
