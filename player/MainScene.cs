@@ -13,14 +13,16 @@ public static class MainScene
     public static void Load()
     {
         Engine.Reset();
+        roots = new List<GameObject>();
         GameObject canvas = Root("Canvas");
         canvas.AddComponent<CanvasScaler>();
         canvas.AddComponent<UIGameManager>();
         Child(canvas, "StartImage").AddComponent<BasePanel>();
         GameObject review = Child(canvas, "ReviewPanel");
         review.AddComponent<ReviewPanel>();
-        Label(Child(Child(review, "bg"), "NoThanksBtn"), "NoThanks").AddComponent<Button>();
-        Label(Child(review.transform.Find("bg").gameObject, "ReviewBtn"), "Review").AddComponent<Button>();
+        GameObject bg = Child(review, "bg");
+        Label(Child(bg, "NoThanksBtn"), "NoThanks").AddComponent<Button>();
+        Label(Child(bg, "ReviewBtn"), "Review").AddComponent<Button>();
         GameObject ad2 = Child(canvas, "Ad2Panel");
         ad2.AddComponent<Ad2Panel>();
         Child(Child(ad2, "bg"), "CloseBtn").AddComponent<Button>();
@@ -48,7 +50,6 @@ public static class MainScene
 
     static GameObject Root(string name)
     {
-        if (name == "Canvas") roots = new List<GameObject>();
         GameObject root = new GameObject(name);
         root.SetActive(false);
         roots.Add(root);

@@ -61,7 +61,7 @@ namespace UnityEngine
         // 激活时: 先唤醒自己的脚本, 再唤醒子物体的
         void Awake()
         {
-            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in Behaviours())
             {
                 if (!behaviour.awoken && activeInHierarchy)
                 {

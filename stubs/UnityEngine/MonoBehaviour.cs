@@ -8,6 +8,7 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Component
     {
+        const BindingFlags instanceMethods = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         internal bool awoken, started;
 
         // 和 Unity 一样: 脚本抛出的异常写进日志, 游戏继续
@@ -15,7 +16,7 @@ namespace UnityEngine
         {
             try
             {
-                GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null)?.Invoke(this, null);
+                GetType().GetMethod(methodName, instanceMethods, null, System.Type.EmptyTypes, null)?.Invoke(this, null);
             }
             catch (TargetInvocationException e)
             {
@@ -29,7 +30,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
 
         public Coroutine StartCoroutine(string methodName) =>
-            StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null), methodName);
+            StartCoroutine((IEnumerator)GetType().GetMethod(methodName, instanceMethods).Invoke(this, null), methodName);
 
         Coroutine StartCoroutine(IEnumerator routine, string methodName)
         {
