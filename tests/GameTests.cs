@@ -132,7 +132,10 @@ public class GameTests
         CultureInfo culture = CultureInfo.CurrentUICulture;
         CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
         LocalizationManager japanese = new LocalizationManager { language = LocalizationManager.GetLanguage() };
+        PlayerPrefs.SetString("Language", "");
+        LocalizationManager.GetInstance.Init();
         CultureInfo.CurrentUICulture = culture;
+        Assert.Equal("評価する", LocalizationManager.GetInstance.GetValue("Review"));
         UIGameManager._instance.StartCoroutine(japanese.Read());
         Engine.RunFor(0.1);
         Assert.Equal("評価する", japanese.GetValue("Review"));

@@ -67,7 +67,7 @@ public class LocalizationManager
         dic.Clear();
         language = string.IsNullOrEmpty(PlayerPrefs.GetString("Language")) ? GetLanguage() : PlayerPrefs.GetString("Language");
 
-        string[] line = Resources.Load<TextAsset>(language).text.Split('\n');
+        string[] line = Resources.Load<TextAsset>(System.IO.Path.GetFileNameWithoutExtension(language)).text.Split('\n');
 
         foreach (string item in line)
         {
