@@ -8,7 +8,7 @@ public class UICamera : MonoBehaviour
 {
     public GameObject canvas;
     private float screenHeight;
-    private float screenWidht;
+    private float screenWidth;
     public AudioSource audioSource;
     private void Start()
     {
@@ -16,10 +16,10 @@ public class UICamera : MonoBehaviour
         canvas = GameObject.Find("Canvas");
         //获取屏幕高度和宽度
         screenHeight = Screen.height;
-        screenWidht = Screen.width;
+        screenWidth = Screen.width;
 
         //判断横竖屏
-        if (screenWidht > screenHeight)
+        if (screenWidth > screenHeight)
         {
             //改变UI界面竖横里方向
             ChangeDirection();
@@ -59,10 +59,10 @@ public class UICamera : MonoBehaviour
 
     private void ChangeScaleFactor(int width, int height)
     {
-        float factor = (float)screenHeight / height;
-        if (screenWidht < factor * width)
+        float factor = screenHeight / height;
+        if (screenWidth < factor * width)
         {
-            factor = (float)screenWidht / width;
+            factor = screenWidth / width;
         }
         canvas.GetComponent<CanvasScaler>().scaleFactor = factor;
     }
