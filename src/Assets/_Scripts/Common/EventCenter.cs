@@ -9,16 +9,16 @@ public class EventCenter
     /// <summary>
     /// 事件码,对应委托
     /// </summary>
-    private static Dictionary<EventType, Delegate> m_MeassageAction = new Dictionary<EventType, Delegate>();
+    private static Dictionary<EventType, Delegate> m_MessageAction = new Dictionary<EventType, Delegate>();
 
     private static void OnListenerAdding(EventType eventType, Delegate callBack)
     {
-        if (!m_MeassageAction.ContainsKey(eventType))
+        if (!m_MessageAction.ContainsKey(eventType))
         {
-            m_MeassageAction.Add(eventType, null);
+            m_MessageAction.Add(eventType, null);
         }
 
-        Delegate d = m_MeassageAction[eventType];
+        Delegate d = m_MessageAction[eventType];
 
         if (d != null && d.GetType() != callBack.GetType())
         {
@@ -36,23 +36,23 @@ public class EventCenter
     {
         OnListenerAdding(eventType, callBack);
 
-        m_MeassageAction[eventType] = (CallBack)m_MeassageAction[eventType] + callBack;
+        m_MessageAction[eventType] = (CallBack)m_MessageAction[eventType] + callBack;
     }
 
     public static void AddListener<T>(EventType eventType, CallBack<T> callBack)
     {
         OnListenerAdding(eventType, callBack);
 
-        m_MeassageAction[eventType] = (CallBack<T>)m_MeassageAction[eventType] + callBack;
+        m_MessageAction[eventType] = (CallBack<T>)m_MessageAction[eventType] + callBack;
     }
     #endregion
 
-    #region BrocdCast
+    #region BroadCast
     private static void OnListenerRemoving(EventType eventType, Delegate callBack)
     {
-        if (m_MeassageAction.ContainsKey(eventType))
+        if (m_MessageAction.ContainsKey(eventType))
         {
-            Delegate d = m_MeassageAction[eventType];
+            Delegate d = m_MessageAction[eventType];
 
             if (d == null)
             {
@@ -72,29 +72,29 @@ public class EventCenter
     public static void RemoveListener(EventType eventType, CallBack callBack)
     {
         OnListenerRemoving(eventType, callBack);
-        m_MeassageAction[eventType] = (CallBack)m_MeassageAction[eventType] - callBack;
+        m_MessageAction[eventType] = (CallBack)m_MessageAction[eventType] - callBack;
         OnListenerRemoved(eventType);
     }
 
     public static void RemoveListener<T>(EventType eventType, CallBack<T> callBack)
     {
         OnListenerRemoving(eventType, callBack);
-        m_MeassageAction[eventType] = (CallBack<T>)m_MeassageAction[eventType] - callBack;
+        m_MessageAction[eventType] = (CallBack<T>)m_MessageAction[eventType] - callBack;
         OnListenerRemoved(eventType);
     }
 
     private static void OnListenerRemoved(EventType eventType)
     {
-        if (m_MeassageAction[eventType] == null)
+        if (m_MessageAction[eventType] == null)
         {
-            m_MeassageAction.Remove(eventType);
+            m_MessageAction.Remove(eventType);
         }
     }
 
     public static void BroadCast(EventType eventType)
     {
         Delegate d;
-        if (m_MeassageAction.TryGetValue(eventType, out d))
+        if (m_MessageAction.TryGetValue(eventType, out d))
         {
             CallBack callback = d as CallBack;
             if (callback != null)
@@ -111,7 +111,7 @@ public class EventCenter
     public static void BroadCast<T>(EventType eventType, T arg)
     {
         Delegate d;
-        if (m_MeassageAction.TryGetValue(eventType, out d))
+        if (m_MessageAction.TryGetValue(eventType, out d))
         {
             CallBack<T> callback = d as CallBack<T>;
             if (callback != null)
