@@ -32,8 +32,7 @@ public class GameDataManager
         }
         else
         {
-            string str = json;
-            jsonData = JsonUtility.FromJson<JsonData>(str);
+            jsonData = JsonUtility.FromJson<JsonData>(json);
             jsonDataList.Add(jsonData);
             return 1;
         }
@@ -54,8 +53,7 @@ public class GameDataManager
         }
         else
         {
-            string str = json;
-            stageConfig = JsonUtility.FromJson<StageConfigData>(str);
+            stageConfig = JsonUtility.FromJson<StageConfigData>(json);
             return 1;
         }
     }

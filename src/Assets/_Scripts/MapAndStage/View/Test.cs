@@ -29,8 +29,7 @@ public class Test : MonoBehaviour
     }
     public void JsonData()
     {
-        List<JsonData> jsonData_ = GameDataManager.Instance.jsonDataList;
-        jsonData.jsonDataGrounp = jsonData_;
+        jsonData.jsonDataGrounp = GameDataManager.Instance.jsonDataList;
     }
     public void StageConfig()
     {
